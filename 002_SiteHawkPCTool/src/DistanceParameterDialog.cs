@@ -1,6 +1,6 @@
 using SiteHawkPCTool;
 using SiteHawkPCTool.Data;
-using SiteHawkPCTool.Data.Units;
+using static SiteHawkPCTool.Data.Units;
 using SiteHawkPCTool.Properties;
 using System;
 using System.Linq;

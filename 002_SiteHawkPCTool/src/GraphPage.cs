@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using SiteHawkPCTool.Data;
-using SiteHawkPCTool.Data.Units;
+using static SiteHawkPCTool.Data.Units;
 using Eto = global::Eto;
 using GraphComponent = global::GraphComponent;
 using Drawing = System.Drawing;

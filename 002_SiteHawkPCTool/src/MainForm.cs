@@ -1,5 +1,5 @@
 using SiteHawkPCTool.Data;
-using SiteHawkPCTool.Data.Units;
+using static SiteHawkPCTool.Data.Units;
 using SiteHawkPCTool.Properties;
 using System;
 using System.Collections.Generic;

@@ -577,8 +577,8 @@ namespace SiteHawkPCTool.Data {
         /// </summary>
         public static LimitLineInfoDirection ColorApplicationToLimitLineInfoDirection(MarkerColorApplication colorApp) {
             switch(colorApp) {
-                case MarkerColorApplication.BelowLine: return LimitLineInfoDirection.Below;
-                case MarkerColorApplication.AboveLine: return LimitLineInfoDirection.Above;
+                case MarkerColorApplication.BeforeMarker: return LimitLineInfoDirection.Below;
+                case MarkerColorApplication.AfterMarker: return LimitLineInfoDirection.Above;
 
                 default: return LimitLineInfoDirection.None;
             }
@@ -586,8 +586,8 @@ namespace SiteHawkPCTool.Data {
 
         public static MarkerColorApplication LimitLineInfoDirectionToColorApplication(LimitLineInfoDirection colorApp) {
             switch(colorApp) {
-                case LimitLineInfoDirection.Below: return MarkerColorApplication.BelowLine;
-                case LimitLineInfoDirection.Above: return MarkerColorApplication.AboveLine;
+                case LimitLineInfoDirection.Below: return MarkerColorApplication.BeforeMarker;
+                case LimitLineInfoDirection.Above: return MarkerColorApplication.AfterMarker;
 
                 default: return MarkerColorApplication.None;
             }

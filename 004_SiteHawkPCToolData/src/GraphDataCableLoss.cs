@@ -1,7 +1,7 @@
 using Eto.Drawing;
 using GraphComponent;
 using SiteHawkPCTool.Data;
-using SiteHawkPCTool.Data.Units;
+using static SiteHawkPCTool.Data.Units;
 using System;
 using System.Collections.Generic;
 using System.Linq;
