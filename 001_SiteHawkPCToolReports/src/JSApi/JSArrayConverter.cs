@@ -20,12 +20,13 @@ namespace SiteHawkPCTool.Reports.JSApi
         /// Builds the array in the script layer with the given size, then fills each slot through
         /// setArrayAt.
         /// </summary>
-        public static dynamic ToJSArray(dynamic jsLayer, object[] array)
+        public static dynamic ToJSArray(this object jsLayer, object[] array)
         {
-            var jsArray = jsLayer.createArray(array.Length);
+            dynamic layer = jsLayer;
+            var jsArray = layer.createArray(array.Length);
 
             for (int i = 0; i < array.Length; i++)
-                jsLayer.setArrayAt(jsArray, (int)i, array[i]);
+                layer.setArrayAt(jsArray, (int)i, array[i]);
 
             return jsArray;
         }
