@@ -203,7 +203,7 @@ namespace SiteHawkPCTool
 			}
 
 			// Rounded to match the two-decimal display.
-			roundedMaximumDistance = Math.Round(distanceUnit.ConvertFromSourceUnit(maximumDistance), 2);
+			roundedMaximumDistance = System.Math.Round(distanceUnit.ConvertFromSourceUnit(maximumDistance), 2);
 
 			maxDistanceLabel.Text = string.Format(Resources.MaximumDistance, roundedMaximumDistance.ToString("F2"));
 		}

@@ -5,8 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using SiteHawkPCTool.Data;
 using static SiteHawkPCTool.Data.Units;
-using Eto = global::Eto;
-using GraphComponent = global::GraphComponent;
 using Drawing = System.Drawing;
 
 namespace SiteHawkPCTool
@@ -118,18 +116,18 @@ namespace SiteHawkPCTool
 		}
 
 		/// <summary>
-		/// Indices must match the combo box item order: 0 is Equal, 1 is GreaterOrEqual, 2 is
-		/// LessOrEqual. Any other direction shows as 0.
+		/// Indices must match the combo box item order: 0 is None (=), 1 is Above (>=), 2 is
+		/// Below (<=). Any other direction shows as 0.
 		/// </summary>
 		private static int LimitLineDirectionToSelectedIndex(LimitLineInfoDirection direction)
 		{
 			switch (direction)
 			{
-				case LimitLineInfoDirection.GreaterOrEqual:
+				case LimitLineInfoDirection.Above:
 				{
 					return 1;
 				}
-				case LimitLineInfoDirection.LessOrEqual:
+				case LimitLineInfoDirection.Below:
 				{
 					return 2;
 				}
@@ -142,7 +140,7 @@ namespace SiteHawkPCTool
 
 		/// <summary>
 		/// Inverse of LimitLineDirectionToSelectedIndex. Any index other than 1 or 2, including -1,
-		/// gives Equal.
+		/// gives None.
 		/// </summary>
 		private static LimitLineInfoDirection SelectedIndexToLimitLineDirection(int index)
 		{
@@ -150,15 +148,15 @@ namespace SiteHawkPCTool
 			{
 				case 1:
 				{
-					return LimitLineInfoDirection.GreaterOrEqual;
+					return LimitLineInfoDirection.Above;
 				}
 				case 2:
 				{
-					return LimitLineInfoDirection.LessOrEqual;
+					return LimitLineInfoDirection.Below;
 				}
 				default:
 				{
-					return LimitLineInfoDirection.Equal;
+					return LimitLineInfoDirection.None;
 				}
 			}
 		}
@@ -362,7 +360,7 @@ namespace SiteHawkPCTool
 
 		private void CompositeGraph_MouseDown(object sender, Eto.Forms.MouseEventArgs e)
 		{
-			GraphComponent.GraphObject graphObject = graphComponentHolder.CompositeGraph.FindGraphObject(e.Location);
+			GraphComponent.IGraphObject graphObject = graphComponentHolder.CompositeGraph.FindGraphObject(e.Location);
 			if (graphObject != null)
 			{
 				graphObject.Visit(new TraceDragAndDropVisitor(this));
@@ -455,7 +453,7 @@ namespace SiteHawkPCTool
 				new GraphComponent.Marker
 				{
 					Color = GraphData.ColorProvider.MarkerColorForIndex(TraceData.Markers.Count).ToEtoColor(),
-					ColorApplication = GraphComponent.MarkerColorApplication.Marker,
+					ColorApplication = GraphComponent.MarkerColorApplication.None,
 					Value = value
 				});
 

@@ -8,6 +8,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using HtmlAgilityPack;
+using HtmlDocument = HtmlAgilityPack.HtmlDocument;
 using SiteHawkPCTool.Data;
 using SiteHawkPCTool.Properties;
 using SiteHawkPCTool.Reports;
