@@ -114,6 +114,8 @@ namespace GraphComponent
             g.RestoreTransform();
 
             var range = traceData.CurrentDisplayRange(plotSize);
+            // An X label that would run into the one before it is left out.
+            float lastLabelEnd = float.MinValue;
             foreach (var value in traceData.XLabels.XLabels(traceData, plotSize.Width))
             {
                 var x = TraceGraphHelpers.PointXValue(value, range);
@@ -123,7 +125,13 @@ namespace GraphComponent
                 }
                 var text = FormatLabel(traceData.XLabelFormatter, traceData, value);
                 var textSize = g.MeasureString(labelFont, text);
-                g.DrawText(labelFont, textBrush, origin.X + (float)x - textSize.Width / 2, origin.Y + plotSize.Height + 2, text);
+                var labelStart = origin.X + (float)x - textSize.Width / 2;
+                if (labelStart < lastLabelEnd)
+                {
+                    continue;
+                }
+                lastLabelEnd = labelStart + textSize.Width + 4;
+                g.DrawText(labelFont, textBrush, labelStart, origin.Y + plotSize.Height + 2, text);
             }
             foreach (var value in traceData.YLabels.YLabels(traceData, plotSize.Height))
             {
