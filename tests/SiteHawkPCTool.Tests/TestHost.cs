@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using System.Reflection;
 using swf = System.Windows.Forms;
 
@@ -25,6 +27,58 @@ namespace SiteHawkPCTool.Tests
         {
             typeof(swf.Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(control, new object[] { new swf.MouseEventArgs(button, 1, x, y, 0) });
+        }
+
+        /// <summary>
+        /// Runs open, which shows a modal form, and hands that form to act once it is up.
+        /// </summary>
+        public static void Modal(Action open, Action<swf.Form> act)
+        {
+            var timer = new swf.Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                var form = swf.Application.OpenForms.Cast<swf.Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (form == null)
+                    return;
+                timer.Stop();
+                act(form);
+            };
+            timer.Start();
+            try
+            {
+                open();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+        }
+
+        public static T Field<T>(object owner, string name)
+        {
+            for (var type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                var field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null)
+                    return (T)field.GetValue(owner);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        public static object Call(object owner, string name, params object[] args)
+        {
+            for (var type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                var method = type.GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (method != null)
+                    return method.Invoke(owner, args);
+            }
+            throw new MissingMethodException(name);
+        }
+
+        public static void Click(object owner, string handler)
+        {
+            Call(owner, handler, owner, EventArgs.Empty);
         }
 
         public static System.Drawing.Bitmap Snapshot(swf.Control control)
