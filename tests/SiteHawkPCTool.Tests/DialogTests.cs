@@ -8,19 +8,11 @@ namespace SiteHawkPCTool.Tests
 {
     public class DialogTests
     {
-        static MainForm Open(DataFormat data)
-        {
-            TestHost.Start();
-            var form = new MainForm();
-            form.Show();
-            typeof(MainForm).GetField("currentData", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, data);
-            TestHost.Call(form, "LoadDataFormat", data);
-            return form;
-        }
+        static MainForm Open(DataFormat data) => ProgramTests.OpenMainForm(data);
 
         static DataFormat Sweep() => TestFiles.Read(TestFiles.ReflectionS1P(10));
 
-        static GraphPage Page(MainForm form, string name) => TestHost.Field<GraphPage>(form, name);
+        static GraphPage Page(MainForm form, string name) => ProgramTests.Page(form, name);
 
         [Fact]
         public void AxisChangeReachesAllPagesAndTheFile()

@@ -10,7 +10,7 @@ namespace SiteHawkPCTool.Tests
 {
     public class ProgramTests
     {
-        static MainForm OpenMainForm(DataFormat data)
+        internal static MainForm OpenMainForm(DataFormat data)
         {
             TestHost.Start();
             var form = new MainForm();
@@ -21,7 +21,7 @@ namespace SiteHawkPCTool.Tests
             return form;
         }
 
-        static GraphPage Page(MainForm form, string name)
+        internal static GraphPage Page(MainForm form, string name)
         {
             return TestHost.Field<GraphPage>(form, name);
         }
