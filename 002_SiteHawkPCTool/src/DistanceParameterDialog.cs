@@ -253,6 +253,7 @@ namespace SiteHawkPCTool
 					// A maximum of 152.347 shows as 152.35; typing 152.35 exceeds it but is
 					// replaced by 152.347.
 					stopDistance = distanceUnit.ConvertFromSourceUnit(maximumDistance);
+					stopDistanceTextBox.BackColor = System.Drawing.Color.Empty;
 				}
 				else
 				{
