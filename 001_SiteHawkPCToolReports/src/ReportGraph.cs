@@ -41,8 +41,9 @@ namespace SiteHawkPCTool.Reports
         /// <summary>
         /// A graph set up as the program's graph pages set theirs, with the data loaded.
         /// </summary>
-        private GraphData LoadGraph(CompositeGraph graph, IGraphColorProvider colors)
+        private CompositeGraph LoadGraph(IGraphColorProvider colors, out GraphData graphData)
         {
+            var graph = new CompositeGraph(8f, 10f, 7.5f);
             graph.YAxisLabelsWidth = 100;
             graph.XAxisLabelsHeight = 50;
             graph.TopPadding = 20;
@@ -53,16 +54,14 @@ namespace SiteHawkPCTool.Reports
             graph.ShowLimitLines = true;
             graph.ShowGridLines = true;
 
-            var graphData = CreateGraphData(graph, colors);
+            graphData = CreateGraphData(graph, colors);
             graphData.LoadDataFormat(Data);
-            graphData.UpdateMarkerList();
-            return graphData;
+            return graph;
         }
 
         public System.Drawing.Bitmap CreateImage(JSApiColors colors, int width, int height)
         {
-            var graph = new CompositeGraph(8f, 10f, 7.5f);
-            LoadGraph(graph, colors);
+            var graph = LoadGraph(colors, out GraphData graphData);
 
             var bitmap = new Bitmap(width, height, PixelFormat.Format32bppRgba);
             using (var graphics = new Graphics(bitmap))
@@ -74,7 +73,8 @@ namespace SiteHawkPCTool.Reports
 
         public IEnumerable<JSApiMarkerListEntry> CreateMarkerList(JSApiColors colors)
         {
-            var graphData = LoadGraph(new CompositeGraph(8f, 10f, 7.5f), colors);
+            LoadGraph(colors, out GraphData graphData);
+            graphData.UpdateMarkerList();
             return graphData.MarkerListItems
                 .Select(item => item.MarkerItemData)
                 .Select(row => new JSApiMarkerListEntry(row.ID, row.TraceID, row.X, row.Y,
@@ -84,9 +84,7 @@ namespace SiteHawkPCTool.Reports
 
         public IEnumerable<JSApiLimitLineListEntry> CreateLimitLineList(JSApiColors colors)
         {
-            var graph = new CompositeGraph(8f, 10f, 7.5f);
-            LoadGraph(graph, colors);
-            var traceData = graph.TraceData;
+            var traceData = LoadGraph(colors, out GraphData graphData).TraceData;
             return traceData.LimitLines
                 .Select((limitLine, i) => new JSApiLimitLineListEntry(
                     traceData.YLabelFormatter.FormatDouble(traceData, limitLine.Value),

@@ -73,7 +73,7 @@ namespace SiteHawkPCTool
 			set
 			{
 				minValue = value;
-				minTextBox.Text = value.ToString(NumberFormat);
+				ShowValue(minTextBox, value);
 			}
 		}
 
@@ -86,8 +86,18 @@ namespace SiteHawkPCTool
 			set
 			{
 				maxValue = value;
-				maxTextBox.Text = value.ToString(NumberFormat);
+				ShowValue(maxTextBox, value);
 			}
+		}
+
+		/// <summary>
+		/// The shown text is rounded to NumberFormat; the value itself is kept unrounded.
+		/// </summary>
+		private void ShowValue(TextBox textBox, double value)
+		{
+			ignoreInput = true;
+			textBox.Text = value.ToString(NumberFormat);
+			ignoreInput = false;
 		}
 
 		private void unitComboBox_SelectedIndexChanged(object sender, EventArgs e)
@@ -110,6 +120,11 @@ namespace SiteHawkPCTool
 		{
 			bool minParsed = double.TryParse(minTextBox.Text, out double min);
 			bool maxParsed = double.TryParse(maxTextBox.Text, out double max);
+			okButton.Enabled = minParsed && maxParsed;
+			if (ignoreInput)
+			{
+				return;
+			}
 			if (minParsed)
 			{
 				minValue = min;
@@ -118,7 +133,6 @@ namespace SiteHawkPCTool
 			{
 				maxValue = max;
 			}
-			okButton.Enabled = minParsed && maxParsed;
 		}
 
 		private void InitializeComponent()
