@@ -785,6 +785,14 @@ namespace SiteHawkPCTool
 			}
 		}
 
+		private void markersListView_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+		{
+			// Mono's ListView raises only PreviewKeyDown for Up and Down held with Ctrl or Alt.
+			// As input keys they reach markersListView_KeyDown.
+			if ((e.Control || e.Alt) && (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down))
+				e.IsInputKey = true;
+		}
+
 		private void limitLineTextBox_TextChanged(object sender, EventArgs e)
 		{
 			// Disabled means LoadDataFormat is filling the box, and ReadOnly means a marker drag
@@ -968,6 +976,7 @@ namespace SiteHawkPCTool
 			this.markersListView.RetrieveVirtualItem += new System.Windows.Forms.RetrieveVirtualItemEventHandler(this.markersListView_RetrieveVirtualItem);
 			this.markersListView.SelectedIndexChanged += new System.EventHandler(this.markersListView_SelectedIndexChanged);
 			this.markersListView.KeyDown += new System.Windows.Forms.KeyEventHandler(this.markersListView_KeyDown);
+			this.markersListView.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.markersListView_PreviewKeyDown);
 			this.markersListView.Leave += new System.EventHandler(this.markersListView_Leave);
 			//
 			// indexColumnHeader

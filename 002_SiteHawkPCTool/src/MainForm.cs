@@ -237,8 +237,7 @@ namespace SiteHawkPCTool
                             ? ImageFormat.Png
                             : ImageFormat.Jpeg;
                         // The capture covers the whole form, including its border and menu.
-                        var bitmap = new Bitmap(this.Width, this.Height);
-                        this.DrawToBitmap(bitmap, new Rectangle(Point.Empty, this.Size));
+                        var bitmap = WindowPrinter.Snapshot(this);
                         bitmap.Save(dialog.FileName, format);
                     }
                     catch (Exception)

@@ -184,6 +184,7 @@ namespace SiteHawkPCTool
                 metadata.Metadata.SerialNumber = editor.SerialNumber;
                 metadata.Metadata.Model = editor.DeviceModel;
                 RaiseMetadataUpdated();
+                traceListView.Refresh();
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Eto.Forms;
 using GraphComponent;
 using SiteHawkPCTool.Data;
 using Xunit;
@@ -62,6 +63,23 @@ namespace SiteHawkPCTool.Tests
                 Assert.Equal(2, TestHost.Field<swf.ListView>(TestHost.Field<TraceList>(form, "traceList"), "traceListView").VirtualListSize);
                 Assert.Equal("2024/03/05", TestHost.Field<swf.Label>(form, "dateValueLabel").Text);
                 Assert.Equal("SH-100", TestHost.Field<swf.Label>(form, "deviceModelValueLabel").Text);
+            }
+        }
+
+        [Fact]
+        public void TheWindowSnapshotShowsTheGraph()
+        {
+            using (var form = OpenMainForm(Sweep()))
+            {
+                var graph = TestHost.Field<GraphComponentHolderAutoLabels>(Page(form, "frequencyGraphPage"), "graphComponentHolder").CompositeGraph.ToNative();
+                var area = form.RectangleToClient(graph.RectangleToScreen(graph.ClientRectangle));
+                using (var snapshot = WindowPrinter.Snapshot(form))
+                {
+                    var colours = from x in Enumerable.Range(area.Left, area.Width)
+                                  from y in Enumerable.Range(area.Top, area.Height)
+                                  select snapshot.GetPixel(x, y);
+                    Assert.True(colours.Distinct().Count() > 2);
+                }
             }
         }
 
