@@ -9,7 +9,7 @@ namespace SiteHawkPCTool
 	/// <summary>
 	/// Settings > X Axis / Y Axis: the axis unit and its shown range. Minimum and maximum are in
 	/// the chosen unit, so choosing another unit converts the values in the boxes. OK needs two
-	/// numbers.
+	/// numbers, the minimum below the maximum.
 	/// </summary>
 	internal class AxisEditorDialog : Form
 	{
@@ -120,19 +120,15 @@ namespace SiteHawkPCTool
 		{
 			bool minParsed = double.TryParse(minTextBox.Text, out double min);
 			bool maxParsed = double.TryParse(maxTextBox.Text, out double max);
-			okButton.Enabled = minParsed && maxParsed;
-			if (ignoreInput)
-			{
-				return;
-			}
-			if (minParsed)
+			if (!ignoreInput && minParsed)
 			{
 				minValue = min;
 			}
-			if (maxParsed)
+			if (!ignoreInput && maxParsed)
 			{
 				maxValue = max;
 			}
+			okButton.Enabled = minParsed && maxParsed && minValue < maxValue;
 		}
 
 		private void InitializeComponent()

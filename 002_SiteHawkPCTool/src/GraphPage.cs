@@ -862,6 +862,7 @@ namespace SiteHawkPCTool
 		{
 			if (!limitLineCheckBox.Enabled)
 				return;
+			MarkFileChanged();
 			GraphData.ModeDataForDataFormat(GraphData.CurrentData).LimitLine.Enabled = limitLineCheckBox.Checked;
 			TraceData.LimitLines.First().Enabled = limitLineCheckBox.Checked;
 			InvalidateGraph();

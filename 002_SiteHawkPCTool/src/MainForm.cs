@@ -165,6 +165,7 @@ namespace SiteHawkPCTool
                     catch (Exception)
                     {
                         MessageBox.Show(this, Resources.ErrorSavingFileMessage, Resources.ErrorSavingFile);
+                        return false;
                     }
                     return true;
                 }
@@ -258,10 +259,8 @@ namespace SiteHawkPCTool
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (ConfirmCloseFile())
-            {
-                Close();
-            }
+            // MainForm_FormClosing asks about unsaved changes.
+            Close();
         }
 
         private void contentsToolStripMenuItem_Click(object sender, EventArgs e)

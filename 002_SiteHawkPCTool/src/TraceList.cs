@@ -114,7 +114,7 @@ namespace SiteHawkPCTool
             // removed.
             foreach (int index in traceListView.SelectedIndices.Cast<int>().OrderByDescending(num => num))
             {
-                if (index < CurrentData.DataSets.Count && CurrentData.DataSets.Count >= 1)
+                if (index < CurrentData.DataSets.Count && CurrentData.DataSets.Count > 1)
                 {
                     DataSetInfo dataSet = CurrentData.DataSets[index];
                     // A trace used by any delta in any mode is kept, and its 1-based row number is

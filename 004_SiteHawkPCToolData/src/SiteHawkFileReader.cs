@@ -143,9 +143,8 @@ namespace SiteHawkPCTool.Data
 						data.Add(new DataEntry(frequency, new Complex(val1, val2)));
 						break;
 					case S1PUnitMode.MagnitudeAngle:
-						// FromPolarCoordinates takes radians, so the angle column is used here
-						// exactly as read.
-						data.Add(new DataEntry(frequency, Complex.FromPolarCoordinates(val1, val2)));
+						// The angle column is in degrees; FromPolarCoordinates takes radians.
+						data.Add(new DataEntry(frequency, Complex.FromPolarCoordinates(val1, val2 * Math.PI / 180)));
 						break;
 					case S1PUnitMode.dBAngle:
 						// dB to linear magnitude, e.g. -20 dB gives 10^(-1) = 0.1, then handled as

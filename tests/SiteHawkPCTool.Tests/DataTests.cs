@@ -26,12 +26,13 @@ namespace SiteHawkPCTool.Tests
             Assert.True(set.Metadata.Calibrated);
             Assert.Equal("37.5,-122.25", set.Metadata.Location);
 
-            var magAng = TestFiles.Read(TestFiles.S1P("Mag/Ang", "1.46", "1000000\t0.5\t1.0", "2000000\t0.5\t0.5"));
-            Assert.Equal(Complex.FromPolarCoordinates(0.5, 1.0), magAng.DataSets[0].Entries[0].Number);
+            var magAng = TestFiles.Read(TestFiles.S1P("Mag/Ang", "1.46", "1000000\t0.5\t90", "2000000\t0.5\t0.5"));
+            Assert.Equal(0, magAng.DataSets[0].Entries[0].Number.Real, 9);
+            Assert.Equal(0.5, magAng.DataSets[0].Entries[0].Number.Imaginary, 9);
 
-            var dbAng = TestFiles.Read(TestFiles.S1P("dB/Ang", "1.46", "1000000\t-20\t0.5", "2000000\t-6\t0"));
+            var dbAng = TestFiles.Read(TestFiles.S1P("dB/Ang", "1.46", "1000000\t-20\t-45", "2000000\t-6\t0"));
             Assert.Equal(0.1, dbAng.DataSets[0].Entries[0].Number.Magnitude, 9);
-            Assert.Equal(0.5, dbAng.DataSets[0].Entries[0].Number.Phase, 9);
+            Assert.Equal(-System.Math.PI / 4, dbAng.DataSets[0].Entries[0].Number.Phase, 9);
 
             // Firmware before 1.46 writes no serial number that can be trusted.
             Assert.Equal("", TestFiles.Read(TestFiles.S1P("Re/Im", "1.45", "1000000\t0.5\t0.1")).DataSets[0].Metadata.SerialNumber);

@@ -24,6 +24,13 @@ namespace SiteHawkPCTool.Tests
                 {
                     var units = TestHost.Field<swf.ComboBox>(dialog, "unitComboBox");
                     units.SelectedIndex = units.Items.Cast<object>().ToList().FindIndex(unit => unit.ToString() == "VSWR");
+                    // OK waits for a minimum below the maximum.
+                    foreach (var range in new[] { "3 1", "2 2" })
+                    {
+                        TestHost.Field<swf.TextBox>(dialog, "minTextBox").Text = range.Split(' ')[0];
+                        TestHost.Field<swf.TextBox>(dialog, "maxTextBox").Text = range.Split(' ')[1];
+                        Assert.False(TestHost.Field<swf.Button>(dialog, "okButton").Enabled);
+                    }
                     TestHost.Field<swf.TextBox>(dialog, "minTextBox").Text = "1";
                     TestHost.Field<swf.TextBox>(dialog, "maxTextBox").Text = "3";
                     TestHost.Field<swf.Button>(dialog, "okButton").PerformClick();

@@ -204,6 +204,11 @@ namespace SiteHawkPCTool.Tests
                 view.SelectedIndices.Add(1);
                 TestHost.Click(traceList, "removeTraceToolStripMenuItem_Click");
                 Assert.Single(data.DataSets);
+
+                // The last trace stays.
+                view.SelectedIndices.Add(0);
+                TestHost.Click(traceList, "removeTraceToolStripMenuItem_Click");
+                Assert.Single(data.DataSets);
             }
         }
     }
