@@ -86,7 +86,7 @@ namespace SiteHawkPCTool.Tests
             using (var form = new swf.Form())
             {
                 var graph = CreateGraph(form);
-                var shown = TestHost.Snapshot(graph.ToNative());
+                var shown = SiteHawkPCTool.WindowPrinter.Snapshot(graph.ToNative());
 
                 Assert.True(Near(shown, PixelX(2), PixelY(20), TraceColor));
                 Assert.True(Near(shown, PixelX(3), PixelY(30), OtherTraceColor));
@@ -147,13 +147,13 @@ namespace SiteHawkPCTool.Tests
                 limitLine.Value = 50;
 
                 limitLine.ColorApplication = MarkerColorApplication.AfterMarker;
-                var above = TestHost.Snapshot(graph.ToNative());
+                var above = SiteHawkPCTool.WindowPrinter.Snapshot(graph.ToNative());
                 Assert.True(Near(above, PixelX(8), PixelY(80), LimitColor));
                 Assert.True(Near(above, PixelX(2), PixelY(20), LimitColor) == false);
                 Assert.True(Near(above, PixelX(3), PixelY(30), OtherTraceColor));
 
                 limitLine.ColorApplication = MarkerColorApplication.BeforeMarker;
-                var below = TestHost.Snapshot(graph.ToNative());
+                var below = SiteHawkPCTool.WindowPrinter.Snapshot(graph.ToNative());
                 Assert.True(Near(below, PixelX(2), PixelY(20), LimitColor));
                 Assert.True(Near(below, PixelX(3), PixelY(30), LimitColor));
                 Assert.True(Near(below, PixelX(8), PixelY(80), OtherTraceColor));

@@ -80,12 +80,5 @@ namespace SiteHawkPCTool.Tests
         {
             Call(owner, handler, owner, EventArgs.Empty);
         }
-
-        public static System.Drawing.Bitmap Snapshot(swf.Control control)
-        {
-            var bitmap = new System.Drawing.Bitmap(control.Width, control.Height);
-            control.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, control.Width, control.Height));
-            return bitmap;
-        }
     }
 }
