@@ -188,6 +188,10 @@ namespace SiteHawkPCTool
 
 		void UpdateMaximumDistance()
 		{
+			// Past the end of the list the fields are empty and there is no trace to measure.
+			if (dtfParameterIndex >= dtfParameterList.Length)
+				return;
+
 			if (ShareParameters)
 			{
 				// With shared parameters the smallest maximum over all traces is used, so the stop

@@ -21,6 +21,7 @@ namespace SiteHawkPCTool
         {
             this.InitializeComponent();
             this.UpdateEnabledStates();
+            this.okButton.Enabled = this.deltaInfo != null;
         }
 
         public IEnumerable<MarkerInfo> Markers

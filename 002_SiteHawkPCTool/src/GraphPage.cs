@@ -704,14 +704,13 @@ namespace SiteHawkPCTool
 
 				using (MarkerEditorDialog dialog = new MarkerEditorDialog())
 				{
-					parent.MarkFileChanged();
-
 					dialog.Unit = parent.GraphData.XUnit.ShortName;
 					// The dialog works in the displayed X unit. The model is updated in source
 					// units below.
 					dialog.Value = etoMarker.Value;
 					if (dialog.ShowDialog() == DialogResult.OK)
 					{
+						parent.MarkFileChanged();
 						etoMarker.Value = dialog.Value;
 						item.Marker.XValue = parent.GraphData.XUnit.ConvertToSourceUnit(etoMarker.Value);
 						parent.UpdateMarkerList();
@@ -796,8 +795,8 @@ namespace SiteHawkPCTool
 		private void limitLineTextBox_TextChanged(object sender, EventArgs e)
 		{
 			// Disabled means LoadDataFormat is filling the box, and ReadOnly means a marker drag
-			// is updating it. Neither is user input.
-			if (!limitLineTextBox.Enabled || limitLineTextBox.ReadOnly)
+			// is updating it. Neither is user input, and before a file is loaded there is no line.
+			if (!limitLineTextBox.Enabled || limitLineTextBox.ReadOnly || !hasLoadedFile)
 				return;
 
 			double value;
@@ -841,7 +840,7 @@ namespace SiteHawkPCTool
 
 		private void limitLineDirectionComboBox_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (!limitLineDirectionComboBox.Enabled)
+			if (!limitLineDirectionComboBox.Enabled || !hasLoadedFile)
 				return;
 			MarkFileChanged();
 
@@ -860,7 +859,7 @@ namespace SiteHawkPCTool
 
 		private void limitLineCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
-			if (!limitLineCheckBox.Enabled)
+			if (!limitLineCheckBox.Enabled || !hasLoadedFile)
 				return;
 			MarkFileChanged();
 			GraphData.ModeDataForDataFormat(GraphData.CurrentData).LimitLine.Enabled = limitLineCheckBox.Checked;

@@ -238,8 +238,10 @@ namespace SiteHawkPCTool
                             ? ImageFormat.Png
                             : ImageFormat.Jpeg;
                         // The capture covers the whole form, including its border and menu.
-                        var bitmap = WindowPrinter.Snapshot(this);
-                        bitmap.Save(dialog.FileName, format);
+                        using (var bitmap = WindowPrinter.Snapshot(this))
+                        {
+                            bitmap.Save(dialog.FileName, format);
+                        }
                     }
                     catch (Exception)
                     {

@@ -26,7 +26,9 @@ namespace SiteHawkPCTool
 			}
 			set
 			{
-				if (this.value != value)
+				// The text is also refilled when it does not show the value, as on a fresh dialog or
+				// after a failed parse.
+				if (this.value != value || valueTextBox.Text != value.ToString("F"))
 				{
 					this.value = value;
 					this.valueParsed = true;
@@ -41,6 +43,7 @@ namespace SiteHawkPCTool
 					{
 						this.ignoreTextChangedEvent = false;
 					}
+					ValidateAxisData();
 				}
 			}
 

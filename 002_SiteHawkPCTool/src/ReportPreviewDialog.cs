@@ -330,9 +330,11 @@ reportGenerator.JSLayer = {
             {
                 // colors is a script object, read through JSLayer.
                 JSApiColors jsFormColors = JSApiColors.Create(api.JSLayer, colors);
-                Bitmap image = graph.CreateImage(jsFormColors, width, height);
-                // Returns a data URI that the script can use directly as an image source.
-                return "data:image/png;base64," + BitmapToBase64PNG(image);
+                using (Bitmap image = graph.CreateImage(jsFormColors, width, height))
+                {
+                    // Returns a data URI that the script can use directly as an image source.
+                    return "data:image/png;base64," + BitmapToBase64PNG(image);
+                }
             }
 
             private string BitmapToBase64PNG(Bitmap bitmap)

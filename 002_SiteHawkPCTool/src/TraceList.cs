@@ -91,6 +91,7 @@ namespace SiteHawkPCTool
             IReadOnlyList<Tuple<string, DataFormat>> loadedData = FileLoadOperations.LoadDataOpenFiles(this.ParentForm);
             if (loadedData == null)
                 return;
+            MarkFileChanged();
             foreach (Tuple<string, DataFormat> data in loadedData)
             {
                 // Every data set from each chosen file is appended, and DataUpdated fires once per

@@ -43,6 +43,7 @@ namespace SiteHawkPCTool
 			}
 
 			e.Graphics.DrawImage(image, new Rectangle(e.MarginBounds.Location, new Size(width, height)));
+			image.Dispose();
 		}
 
 		/// <summary>

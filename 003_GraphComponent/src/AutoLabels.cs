@@ -56,12 +56,14 @@ namespace GraphComponent
         /// <summary>
         /// Multiples of a step of 1, 2 or 5 times a power of ten, the smallest that splits the
         /// range into at most maxSteps parts; only values inside [min, max] are given. For 0 to
-        /// 100 and 8 steps the step is 20: 0, 20, 40, 60, 80, 100.
+        /// 100 and 8 steps the step is 20: 0, 20, 40, 60, 80, 100. A range too narrow for its
+        /// values, such as a flat trace read with rounding noise, has no labels: its steps would
+        /// be lost in the doubles' precision.
         /// </summary>
         public static IEnumerable<double> Values(double min, double max, int maxSteps)
         {
             double range = max - min;
-            if (maxSteps < 1 || !(range > 0) || double.IsInfinity(range))
+            if (maxSteps < 1 || !(range > Math.Max(Math.Abs(min), Math.Abs(max)) * 1e-12) || double.IsInfinity(range))
             {
                 yield break;
             }

@@ -293,10 +293,10 @@ namespace GraphComponent
 
             // Markers and limit lines are merged into one list sorted by ascending Priority, so a
             // lower number is asked first. OrderBy is stable, so on equal priority markers come
-            // before limit lines.
-            var dividerObjects = this.TraceData.Markers
+            // before limit lines. As in hit testing, only shown and enabled ones take part.
+            var dividerObjects = this.AllGraphObjects.OfType<Marker>()
                 .Select((marker) => (IGraphDivider)new GraphDividerMarker(marker))
-                .Concat(this.TraceData.LimitLines
+                .Concat(this.AllGraphObjects.OfType<LimitLine>()
                     .Select((limitLine) => (IGraphDivider)new GraphDividerLimitLine(limitLine)))
                 .OrderBy((dividerObj) => dividerObj.Priority)
                 .ToList();
@@ -345,6 +345,8 @@ namespace GraphComponent
                         drawGridPen = linePen;
                     }
                 }
+                // A pen made for this segment alone is released when the segment is done.
+                using var segmentPen = drawGridPen == linePen ? null : drawGridPen;
                 
                 var startX = (float)TraceGraphHelpers.PointXValue(curSegment.start.X, displayRange);
                 var startY = (float)TraceGraphHelpers.PointYValue(curSegment.start.Y, displayRange);
@@ -382,7 +384,11 @@ namespace GraphComponent
                     if (dividerObj == null) {
                         dividerObj = linePen;
                     }
-                    g.DrawEllipse(dividerObj, (float)(point.X - pointRadius), (float)(point.Y - pointRadius), (float)(pointRadius * 2), (float)(pointRadius * 2));
+                    using var pointPen = dividerObj == linePen ? null : dividerObj;
+                    // The circle is centred on the point's pixel position.
+                    var pointX = TraceGraphHelpers.PointXValue(point.X, displayRange);
+                    var pointY = TraceGraphHelpers.PointYValue(point.Y, displayRange);
+                    g.DrawEllipse(dividerObj, (float)(pointX - pointRadius), (float)(pointY - pointRadius), (float)(pointRadius * 2), (float)(pointRadius * 2));
                 }
             }
 
@@ -401,7 +407,8 @@ namespace GraphComponent
                     {
                         continue;
                     }
-                    g.DrawLine(new Pen(marker.Color, 1), markerX, 0, markerX, size.Height);
+                    using var markerPen = new Pen(marker.Color, 1);
+                    g.DrawLine(markerPen, markerX, 0, markerX, size.Height);
                 }
             }
 
@@ -420,7 +427,8 @@ namespace GraphComponent
                     {
                         continue;
                     }
-                    g.DrawLine(new Pen(limitLine.Color, 1), 0, markerY, size.Width, markerY);
+                    using var limitLinePen = new Pen(limitLine.Color, 1);
+                    g.DrawLine(limitLinePen, 0, markerY, size.Width, markerY);
                 }
             }
         }
@@ -466,7 +474,7 @@ namespace GraphComponent
             var graphObject = FindGraphObject(e.Location, size);
             // Only markers and limit lines produce a mover. A point set yields null, so pressing
             // on a trace starts no drag.
-            this.currentLineMover = graphObject == null ? null : graphObject.Visit(new LineMoverFactory());
+            this.currentLineMover = graphObject == null ? null : graphObject.Visit(new LineMoverFactory(this.EnableMoveMarker, this.EnableMoveLimitLine));
         }
 
         interface ILineMover
@@ -511,16 +519,27 @@ namespace GraphComponent
             }
         }
 
+        /// <summary>
+        /// A marker or limit line gets a mover only while moving it is enabled.
+        /// </summary>
         class LineMoverFactory : IGraphObjectVisitor<ILineMover>
         {
+            readonly bool enableMoveMarker;
+            readonly bool enableMoveLimitLine;
+            public LineMoverFactory(bool enableMoveMarker, bool enableMoveLimitLine)
+            {
+                this.enableMoveMarker = enableMoveMarker;
+                this.enableMoveLimitLine = enableMoveLimitLine;
+            }
+
             public ILineMover VisitMarker(Marker marker)
             {
-                return new MarkerLineMover(marker);
+                return enableMoveMarker ? new MarkerLineMover(marker) : null;
             }
 
             public ILineMover VisitLimitLine(LimitLine limitLine)
             {
-                return new LimitLineMover(limitLine);
+                return enableMoveLimitLine ? new LimitLineMover(limitLine) : null;
             }
 
             public ILineMover VisitPointSet(PointSet pointSet)
@@ -673,8 +692,8 @@ namespace GraphComponent
                     select distance;
 
                 // Yields the smallest distance over all segments. A set with fewer than two points
-                // has no segments and yields 0.
-                return nearestItems.FirstOrDefault();
+                // has no segments and is never near.
+                return nearestItems.DefaultIfEmpty(double.PositiveInfinity).First();
             }
         }
 

@@ -169,8 +169,9 @@ namespace SiteHawkPCTool.Data
         public static IEnumerable<double> ComputeDtf(DataSetMetadata.DTFParameterData dtfParameters, double startF, double stopF, IReadOnlyList<Complex> data)
         {
             double deltaF = stopF - startF;
-            // With fewer than two points this divides by zero.
-            double dMetersPerPoint = (dtfParameters.StopDistance - dtfParameters.StartDistance) / (data.Count - 1);
+            // The transform below steps its arc in data.Count parts, so point i lies i of these
+            // steps past StartDistance, as GraphDataDistance places it.
+            double dMetersPerPoint = (dtfParameters.StopDistance - dtfParameters.StartDistance) / data.Count;
             double dBLossPerPoint = dMetersPerPoint * dtfParameters.LossPerMeter;
             double dBLoss = dtfParameters.StartDistance * dtfParameters.LossPerMeter;
             // The range that the sweep's frequency step can show without aliasing; start and stop

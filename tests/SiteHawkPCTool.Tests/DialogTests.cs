@@ -96,6 +96,16 @@ namespace SiteHawkPCTool.Tests
                 TestHost.Click(page, "addMarkerToolStripMenuItem_Click");
                 var list = TestHost.Field<swf.ListView>(page, "markersListView");
                 list.SelectedIndices.Add(0);
+
+                // Cancelled, the editor changes nothing; a value of 0 shows as such.
+                TestHost.SetField(form, "fileHasChanges", false);
+                TestHost.Modal(() => TestHost.Click(page, "markersListView_ItemActivate"), dialog => dialog.Close());
+                Assert.False(TestHost.Field<bool>(form, "fileHasChanges"));
+                using (var editor = new MarkerEditorDialog { Value = 0 })
+                {
+                    Assert.Equal(0.0.ToString("F"), TestHost.Field<swf.TextBox>(editor, "valueTextBox").Text);
+                }
+
                 TestHost.Modal(() => TestHost.Click(page, "markersListView_ItemActivate"), dialog =>
                 {
                     TestHost.Field<swf.TextBox>(dialog, "valueTextBox").Text = "1234.5";

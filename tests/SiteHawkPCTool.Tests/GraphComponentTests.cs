@@ -172,6 +172,11 @@ namespace SiteHawkPCTool.Tests
                 Assert.Same(traceData.Markers[0], graph.FindGraphObject(new PointF(PixelX(7.5) - 3, PixelY(60))));
                 Assert.Same(traceData.LimitLines[0], graph.FindGraphObject(new PointF(PixelX(1), PixelY(80) + 1)));
                 Assert.Null(graph.FindGraphObject(new PointF(PixelX(2), PixelY(60))));
+
+                // A trace of one point has no line to be near.
+                traceData.PointSets.Add(new PointSet { Points = new SortedList<DataPoint>(new[] { new DataPoint(9, 90) }) });
+                Assert.Same(traceData.Markers[0], graph.FindGraphObject(new PointF(PixelX(7.5) - 3, PixelY(60))));
+                Assert.Null(graph.FindGraphObject(new PointF(PixelX(2), PixelY(60))));
             }
         }
 
@@ -189,8 +194,11 @@ namespace SiteHawkPCTool.Tests
             traceData.DataRangeYMin = 0;
             traceData.DataRangeYMax = 0.3;
             Assert.Equal(new[] { 0.0, 0.05, 0.1, 0.15, 0.2, 0.25, 0.3 }, new AutoLabelsYAxis(8).YLabels(traceData, 10));
-            // An empty range has no labels.
+            // An empty range has no labels, nor has one within the values' rounding noise.
             Assert.Empty(new AutoLabelsXAxis(50).XLabels(new TraceData(), 500));
+            traceData.DataRangeYMin = -10.457;
+            traceData.DataRangeYMax = -10.457 + 1e-14;
+            Assert.Empty(new AutoLabelsYAxis(8).YLabels(traceData, 10));
         }
 
         [Fact]

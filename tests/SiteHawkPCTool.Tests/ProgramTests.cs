@@ -96,6 +96,12 @@ namespace SiteHawkPCTool.Tests
                 Assert.Equal(1.5e9, data.FrequencyData.Markers[0].XValue, 0);
                 Assert.Equal(1500, Trace(page).Markers[1].Value, 6);
 
+                // A new delta dialog has nothing chosen, so OK waits.
+                using (var fresh = new EditDeltaDialog())
+                {
+                    Assert.False(TestHost.Field<swf.Button>(fresh, "okButton").Enabled);
+                }
+
                 // Marker 1 against the limit line, chosen in the delta dialog.
                 TestHost.Modal(() => TestHost.Click(page, "addDeltaToolStripMenuItem_Click"), dialog =>
                 {
@@ -138,6 +144,18 @@ namespace SiteHawkPCTool.Tests
         [Fact]
         public void LimitLineBoxMovesTheLineOrTurnsRed()
         {
+            // Before a file is open the box, text and direction change nothing.
+            TestHost.Start();
+            using (var empty = new MainForm())
+            {
+                empty.Show();
+                var emptyPage = Page(empty, "frequencyGraphPage");
+                TestHost.Field<swf.CheckBox>(emptyPage, "limitLineCheckBox").Checked = false;
+                TestHost.Field<swf.TextBox>(emptyPage, "limitLineTextBox").Text = "-15";
+                TestHost.Field<swf.ComboBox>(emptyPage, "limitLineDirectionComboBox").SelectedIndex = 1;
+                Assert.False(TestHost.Field<bool>(empty, "fileHasChanges"));
+            }
+
             var data = Sweep();
             using (var form = OpenMainForm(data))
             {
@@ -201,6 +219,18 @@ namespace SiteHawkPCTool.Tests
                 Assert.Equal(2, data.DataSets.Count);
 
                 data.FrequencyData.Deltas.Clear();
+                view.SelectedIndices.Add(1);
+                TestHost.Click(traceList, "removeTraceToolStripMenuItem_Click");
+                Assert.Single(data.DataSets);
+
+                // Add Trace appends the file's trace and marks the file changed.
+                TestHost.SetField(form, "fileHasChanges", false);
+                var path = TestFiles.Write(TestFiles.ReflectionS1P(20), ".s1p");
+                TestHost.Modal(() => TestHost.Click(traceList, "addTraceToolStripMenuItem_Click"), dialog => TestHost.ChooseFile(dialog, path));
+                Assert.Equal(2, data.DataSets.Count);
+                Assert.Equal(2, view.VirtualListSize);
+                Assert.True(TestHost.Field<bool>(form, "fileHasChanges"));
+                view.SelectedIndices.Clear();
                 view.SelectedIndices.Add(1);
                 TestHost.Click(traceList, "removeTraceToolStripMenuItem_Click");
                 Assert.Single(data.DataSets);

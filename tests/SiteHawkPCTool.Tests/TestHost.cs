@@ -65,6 +65,30 @@ namespace SiteHawkPCTool.Tests
             throw new MissingFieldException(name);
         }
 
+        /// <summary>
+        /// Types a path into Mono's open or save file dialog and confirms it.
+        /// </summary>
+        public static void ChooseFile(swf.Form dialog, string path)
+        {
+            All(dialog).OfType<swf.ComboBox>().Single(box => box.GetType() == typeof(swf.ComboBox) && box.DropDownStyle == swf.ComboBoxStyle.DropDown).Text = path;
+            All(dialog).OfType<swf.Button>().Single(button => button.Text == "Open" || button.Text == "Save").PerformClick();
+        }
+
+        public static void SetField(object owner, string name, object value)
+        {
+            owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(owner, value);
+        }
+
+        static System.Collections.Generic.IEnumerable<swf.Control> All(swf.Control parent)
+        {
+            foreach (swf.Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (var inner in All(child))
+                    yield return inner;
+            }
+        }
+
         public static object Call(object owner, string name, params object[] args)
         {
             for (var type = owner.GetType(); type != null; type = type.BaseType)
