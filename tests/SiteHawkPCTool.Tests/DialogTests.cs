@@ -73,6 +73,9 @@ namespace SiteHawkPCTool.Tests
                     var stop = TestHost.Field<swf.TextBox>(dialog, "stopDistanceTextBox");
                     stop.Text = "100";
                     Assert.Equal(System.Drawing.Color.Red, stop.BackColor);
+                    // The shown maximum, a little above the real one, is taken for it.
+                    stop.Text = "14.99";
+                    Assert.NotEqual(System.Drawing.Color.Red, stop.BackColor);
                     stop.Text = "12";
                     TestHost.Field<swf.Button>(dialog, "okButton").PerformClick();
                 });

@@ -169,10 +169,39 @@ namespace SiteHawkPCTool.Tests
                 Assert.Equal(System.Drawing.Color.Red, box.BackColor);
                 Assert.Equal(-15, Trace(page).LimitLines[0].Value);
 
+                // Turning the line off is an unsaved change.
+                TestHost.SetField(form, "fileHasChanges", false);
+                TestHost.Field<swf.CheckBox>(page, "limitLineCheckBox").Checked = false;
+                Assert.False(Trace(page).LimitLines[0].Enabled);
+                Assert.True(TestHost.Field<bool>(form, "fileHasChanges"));
+
                 // The direction combo colours the trace above the line.
                 TestHost.Field<swf.ComboBox>(page, "limitLineDirectionComboBox").SelectedIndex = 1;
                 Assert.Equal(LimitLineInfoDirection.Above, data.FrequencyData.LimitLine.Direction);
                 Assert.Equal(MarkerColorApplication.AfterMarker, Trace(page).LimitLines[0].ColorApplication);
+            }
+        }
+
+        [Fact]
+        public void ClosingWithUnsavedChangesAsksOnceAndStaysOpenWhenTheSaveFails()
+        {
+            using (var form = OpenMainForm(Sweep()))
+            {
+                // Yes, then a file that cannot be written: the error shows and the window stays.
+                TestHost.SetField(form, "fileHasChanges", true);
+                TestHost.Modal(() => TestHost.Click(form, "exitToolStripMenuItem_Click"),
+                    prompt => prompt.DialogResult = swf.DialogResult.Yes,
+                    save => TestHost.ChooseFile(save, "/proc/x.spd"),
+                    error => error.Close());
+                Assert.False(form.IsDisposed);
+
+                // No closes the window after one question.
+                int asked = 0;
+                TestHost.Modal(() => TestHost.Click(form, "exitToolStripMenuItem_Click"),
+                    prompt => { asked++; prompt.DialogResult = swf.DialogResult.No; },
+                    again => { asked++; again.DialogResult = swf.DialogResult.No; });
+                Assert.Equal(1, asked);
+                Assert.True(form.IsDisposed);
             }
         }
 

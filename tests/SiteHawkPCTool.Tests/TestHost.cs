@@ -30,18 +30,23 @@ namespace SiteHawkPCTool.Tests
         }
 
         /// <summary>
-        /// Runs open, which shows a modal form, and hands that form to act once it is up.
+        /// Runs open, which shows a modal form, and hands that form to the first act once it is up;
+        /// each further act gets the next modal form that comes up.
         /// </summary>
-        public static void Modal(Action open, Action<swf.Form> act)
+        public static void Modal(Action open, params Action<swf.Form>[] acts)
         {
             var timer = new swf.Timer { Interval = 50 };
+            int next = 0;
+            swf.Form last = null;
             timer.Tick += (sender, e) =>
             {
                 var form = swf.Application.OpenForms.Cast<swf.Form>().LastOrDefault(f => f.Modal && f.Visible);
-                if (form == null)
+                if (form == null || form == last)
                     return;
-                timer.Stop();
-                act(form);
+                last = form;
+                if (++next == acts.Length)
+                    timer.Stop();
+                acts[next - 1](form);
             };
             timer.Start();
             try
