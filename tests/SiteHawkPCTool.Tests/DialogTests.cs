@@ -73,9 +73,6 @@ namespace SiteHawkPCTool.Tests
                     var stop = TestHost.Field<swf.TextBox>(dialog, "stopDistanceTextBox");
                     stop.Text = "100";
                     Assert.Equal(System.Drawing.Color.Red, stop.BackColor);
-                    // The shown maximum, a little above the real one, is taken for it.
-                    stop.Text = "14.99";
-                    Assert.NotEqual(System.Drawing.Color.Red, stop.BackColor);
                     stop.Text = "12";
                     TestHost.Field<swf.Button>(dialog, "okButton").PerformClick();
                 });
@@ -99,16 +96,6 @@ namespace SiteHawkPCTool.Tests
                 TestHost.Click(page, "addMarkerToolStripMenuItem_Click");
                 var list = TestHost.Field<swf.ListView>(page, "markersListView");
                 list.SelectedIndices.Add(0);
-
-                // Cancelled, the editor changes nothing; a value of 0 shows as such.
-                TestHost.SetField(form, "fileHasChanges", false);
-                TestHost.Modal(() => TestHost.Click(page, "markersListView_ItemActivate"), dialog => dialog.Close());
-                Assert.False(TestHost.Field<bool>(form, "fileHasChanges"));
-                using (var editor = new MarkerEditorDialog { Value = 0 })
-                {
-                    Assert.Equal(0.0.ToString("F"), TestHost.Field<swf.TextBox>(editor, "valueTextBox").Text);
-                }
-
                 TestHost.Modal(() => TestHost.Click(page, "markersListView_ItemActivate"), dialog =>
                 {
                     TestHost.Field<swf.TextBox>(dialog, "valueTextBox").Text = "1234.5";

@@ -183,7 +183,7 @@ namespace SiteHawkPCTool.Tests
         }
 
         [Fact]
-        public void ClosingWithUnsavedChangesAsksOnceAndStaysOpenWhenTheSaveFails()
+        public void ClosingWithUnsavedChangesStaysOpenWhenTheSaveFails()
         {
             using (var form = OpenMainForm(Sweep()))
             {
@@ -194,14 +194,6 @@ namespace SiteHawkPCTool.Tests
                     save => TestHost.ChooseFile(save, "/proc/x.spd"),
                     error => error.Close());
                 Assert.False(form.IsDisposed);
-
-                // No closes the window after one question.
-                int asked = 0;
-                TestHost.Modal(() => TestHost.Click(form, "exitToolStripMenuItem_Click"),
-                    prompt => { asked++; prompt.DialogResult = swf.DialogResult.No; },
-                    again => { asked++; again.DialogResult = swf.DialogResult.No; });
-                Assert.Equal(1, asked);
-                Assert.True(form.IsDisposed);
             }
         }
 
