@@ -16,9 +16,9 @@ namespace SiteHawkPCTool.Tests
             TestHost.Start();
             var form = new MainForm();
             form.Show();
-            typeof(MainForm).GetField("currentData", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, data);
+            TestHost.SetField(form, "currentData", data);
             TestHost.Call(form, "LoadDataFormat", data);
-            typeof(MainForm).GetField("hasLoadedFile", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, true);
+            TestHost.SetField(form, "hasLoadedFile", true);
             return form;
         }
 
