@@ -33,9 +33,8 @@ namespace GraphComponent
             // Data y grows upward while pixel y grows downward, so the fraction is flipped: YMin
             // lands on the bottom row (Height - 1) and YMax on row 0. With Height 101, YMin 0 and
             // YMax 10, a value of 2.5 gives 100 * 0.75 = 75.
-            double resultPixelYValue = (displayRange.Size.Height - 1) *
+            return (displayRange.Size.Height - 1) *
                 (1.0 - (value - displayRange.YMin) / (displayRange.YMax - displayRange.YMin));
-            return resultPixelYValue;
         }
 
         /// <summary>

@@ -286,7 +286,7 @@ namespace GraphComponent
         public void OnPaint(Graphics g, Size size)
         {
             // The background is filled first because everything after it draws on top.
-            g.FillRectangle(brush, 0, 0, (float)size.Width, (float)size.Height);
+            g.FillRectangle(brush, 0, 0, size.Width, size.Height);
             var displayRange = CurrentDisplayRange(size);
 
             PaintGridLines(g, displayRange);
@@ -320,33 +320,33 @@ namespace GraphComponent
             while (lineSegments.Count > 0)
             {
                 var curSegment = lineSegments.Dequeue();
-                Pen drawGridPen = null;
+                Pen segmentDrawPen = null;
                 foreach (var dividerObj in dividerObjects)
                 {
                     // Dividers are tried in priority order and the first one that returns a pen
                     // wins. That divider may also shorten curSegment to the part it colours and
                     // push the remainder onto the queue. The remainder is later checked against
                     // every divider again, so it can take a different colour.
-                    drawGridPen = dividerObj.HandleLine(ref curSegment, lineSegments);
-                    if (drawGridPen != null)
+                    segmentDrawPen = dividerObj.HandleLine(ref curSegment, lineSegments);
+                    if (segmentDrawPen != null)
                     {
                         break;
                     }
                 }
-                if (drawGridPen == null)
+                if (segmentDrawPen == null)
                 {
                     var lineColor = curSegment.pointSet.Color;
                     if (lineColor.HasValue)
                     {
-                        drawGridPen = new Pen(lineColor.Value, 1);
+                        segmentDrawPen = new Pen(lineColor.Value, 1);
                     }
                     else
                     {
-                        drawGridPen = linePen;
+                        segmentDrawPen = linePen;
                     }
                 }
                 // A pen made for this segment alone is released when the segment is done.
-                using var segmentPen = drawGridPen == linePen ? null : drawGridPen;
+                using var segmentPen = segmentDrawPen == linePen ? null : segmentDrawPen;
                 
                 var startX = (float)TraceGraphHelpers.PointXValue(curSegment.start.X, displayRange);
                 var startY = (float)TraceGraphHelpers.PointYValue(curSegment.start.Y, displayRange);
@@ -369,7 +369,7 @@ namespace GraphComponent
                 {
                     continue;
                 }
-                g.DrawLine(drawGridPen, startX, startY, endX, endY);
+                g.DrawLine(segmentDrawPen, startX, startY, endX, endY);
                 
             }
 
@@ -380,15 +380,15 @@ namespace GraphComponent
                 {
                     // A point takes the pen of the first divider, in the same priority order, that
                     // claims it. Otherwise it uses the default line pen.
-                    var dividerObj = dividerObjects.Select((divider) => divider.HandlePoint(point)).Where((p) => p != null).FirstOrDefault();
-                    if (dividerObj == null) {
-                        dividerObj = linePen;
+                    var pointDrawPen = dividerObjects.Select((divider) => divider.HandlePoint(point)).Where((p) => p != null).FirstOrDefault();
+                    if (pointDrawPen == null) {
+                        pointDrawPen = linePen;
                     }
-                    using var pointPen = dividerObj == linePen ? null : dividerObj;
+                    using var pointPen = pointDrawPen == linePen ? null : pointDrawPen;
                     // The circle is centred on the point's pixel position.
                     var pointX = TraceGraphHelpers.PointXValue(point.X, displayRange);
                     var pointY = TraceGraphHelpers.PointYValue(point.Y, displayRange);
-                    g.DrawEllipse(dividerObj, (float)(pointX - pointRadius), (float)(pointY - pointRadius), (float)(pointRadius * 2), (float)(pointRadius * 2));
+                    g.DrawEllipse(pointDrawPen, (float)(pointX - pointRadius), (float)(pointY - pointRadius), (float)(pointRadius * 2), (float)(pointRadius * 2));
                 }
             }
 
@@ -420,15 +420,15 @@ namespace GraphComponent
                     {
                         continue;
                     }
-                    var markerY = (float)TraceGraphHelpers.PointYValue(limitLine.Value, displayRange);
+                    var limitLineY = (float)TraceGraphHelpers.PointYValue(limitLine.Value, displayRange);
                     // Likewise, a limit line is drawn only when its pixel Y lies within the height
                     // and is finite.
-                    if (markerY < 0 || markerY > size.Height || double.IsNaN(markerY) || double.IsInfinity(markerY))
+                    if (limitLineY < 0 || limitLineY > size.Height || double.IsNaN(limitLineY) || double.IsInfinity(limitLineY))
                     {
                         continue;
                     }
                     using var limitLinePen = new Pen(limitLine.Color, 1);
-                    g.DrawLine(limitLinePen, 0, markerY, size.Width, markerY);
+                    g.DrawLine(limitLinePen, 0, limitLineY, size.Width, limitLineY);
                 }
             }
         }
@@ -470,7 +470,6 @@ namespace GraphComponent
             {
                 return;
             }
-            var trueRange = CurrentDisplayRange(size);
             var graphObject = FindGraphObject(e.Location, size);
             // Only markers and limit lines produce a mover. A point set yields null, so pressing
             // on a trace starts no drag.
