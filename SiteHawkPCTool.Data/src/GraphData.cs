@@ -201,12 +201,12 @@ namespace SiteHawkPCTool.Data {
         public void UpdateMarkerList() {
             this.markerListItems.Clear();
 
-            bool altColor = false;
+            bool useAltColor = false;
             var mainColor = this.ColorProvider.ListMainColor;
-            var altsColor = this.ColorProvider.ListAltColor;
+            var altColor = this.ColorProvider.ListAltColor;
 
             foreach(var marker in this.ModeDataForDataFormat(this.CurrentData).Markers) {
-                var bgColor = altColor ? altsColor : mainColor;
+                var bgColor = useAltColor ? altColor : mainColor;
 
                 foreach(var dataSet in this.CurrentData.DataSets) {
                     this.markerListItems.Add(new MarkerListItemMarkerTracePair(
@@ -217,11 +217,11 @@ namespace SiteHawkPCTool.Data {
                     ));
                 }
 
-                altColor = !altColor;
+                useAltColor = !useAltColor;
             }
 
             foreach(var deltaInfo in this.ModeDataForDataFormat(this.CurrentData).Deltas) {
-                var bgColor = altColor ? altsColor : mainColor;
+                var bgColor = useAltColor ? altColor : mainColor;
 
                 this.markerListItems.Add(deltaInfo.Visit(
                     new MarkerListItemDeltaFactory(
@@ -230,7 +230,7 @@ namespace SiteHawkPCTool.Data {
                     )
                 ));
 
-                altColor = !altColor;
+                useAltColor = !useAltColor;
             }
         }
 
@@ -584,8 +584,8 @@ namespace SiteHawkPCTool.Data {
             }
         }
 
-        public static MarkerColorApplication LimitLineInfoDirectionToColorApplication(LimitLineInfoDirection colorApp) {
-            switch(colorApp) {
+        public static MarkerColorApplication LimitLineInfoDirectionToColorApplication(LimitLineInfoDirection direction) {
+            switch(direction) {
                 case LimitLineInfoDirection.Below: return MarkerColorApplication.BeforeMarker;
                 case LimitLineInfoDirection.Above: return MarkerColorApplication.AfterMarker;
 

@@ -40,9 +40,9 @@ namespace SiteHawkPCTool.Data
         private const string DataSetCalibrationStatusTag = "Calibrated";
         private const string DataSetStartFrequencyTag = "StartFrequency";
         private const string DataSetEndFrequencyTag = "EndFrequency";
-        private const string DataSetEndDataPointTag = "DataPoint";
-        private const string DataSetEndDataPointRealTag = "Real";
-        private const string DataSetEndDataPointImaginaryTag = "Imaginary";
+        private const string DataSetDataPointTag = "DataPoint";
+        private const string DataSetDataPointRealTag = "Real";
+        private const string DataSetDataPointImaginaryTag = "Imaginary";
 
         private const string DataSetDTFParametersTag = "DTFParameters";
         private const string DataSetDTFParametersVelocityOfPropagationTag = "VelocityOfPropagation";
@@ -211,7 +211,7 @@ namespace SiteHawkPCTool.Data
             var endFrequency = (double) ChildElement(elem, DataSetEndFrequencyTag);
             // Data points are read in file order, which is the trace order, so their order must be
             // kept.
-            var data = elem.Elements(DataSetEndDataPointTag).Select(ParseDataPointTag);
+            var data = elem.Elements(DataSetDataPointTag).Select(ParseDataPointTag);
 
             var metadata = new DataSetMetadata(
                 title, model, date, time, serialNumber, calibrated,
@@ -245,8 +245,8 @@ namespace SiteHawkPCTool.Data
         private static Complex ParseDataPointTag(XElement elem)
         {
             // Each data point needs both parts; there is no default of zero.
-            var re = (double) ChildElement(elem, DataSetEndDataPointRealTag);
-            var im = (double) ChildElement(elem, DataSetEndDataPointImaginaryTag);
+            var re = (double) ChildElement(elem, DataSetDataPointRealTag);
+            var im = (double) ChildElement(elem, DataSetDataPointImaginaryTag);
 
             return new Complex(re, im);
         }
@@ -442,9 +442,9 @@ namespace SiteHawkPCTool.Data
         {
             // Doubles are written in XmlConvert's culture-independent form, so the casts in
             // ParseDataPointTag read them back in any locale.
-            return new XElement(DataSetEndDataPointTag,
-                new XElement(DataSetEndDataPointRealTag, dataPoint.Real),
-                new XElement(DataSetEndDataPointImaginaryTag, dataPoint.Imaginary)
+            return new XElement(DataSetDataPointTag,
+                new XElement(DataSetDataPointRealTag, dataPoint.Real),
+                new XElement(DataSetDataPointImaginaryTag, dataPoint.Imaginary)
             );
         }
 
@@ -490,15 +490,15 @@ namespace SiteHawkPCTool.Data
             private readonly string tagName;
             private readonly DataFormat data;
             private readonly DataFormatModeData modeData;
-            private readonly int marker, dataSet;
+            private readonly int markerIndex, dataSetIndex;
 
-            public DeltaToXmlConverterVisitor(string tagName, DataFormat data, DataFormatModeData modeData, int marker, int dataSet)
+            public DeltaToXmlConverterVisitor(string tagName, DataFormat data, DataFormatModeData modeData, int markerIndex, int dataSetIndex)
             {
                 this.tagName = tagName;
                 this.data = data;
                 this.modeData = modeData;
-                this.marker = marker;
-                this.dataSet = dataSet;
+                this.markerIndex = markerIndex;
+                this.dataSetIndex = dataSetIndex;
             }
 
             public XElement VisitDeltaInfoMarker(DeltaInfoMarker deltaInfo)
@@ -510,8 +510,8 @@ namespace SiteHawkPCTool.Data
                     return null;
 
                 return new XElement(tagName,
-                    new XElement(DeltaMarkerIndexTag, marker),
-                    new XElement(DeltaDataSetIndexTag, dataSet),
+                    new XElement(DeltaMarkerIndexTag, markerIndex),
+                    new XElement(DeltaDataSetIndexTag, dataSetIndex),
                     new XElement(DeltaOtherMarkerIndexTag, otherMarkerIndex)
                 );
             }
@@ -520,8 +520,8 @@ namespace SiteHawkPCTool.Data
             {
                 // Limit lines have only one line and are guaranteed at the time of this sub to have an index of 0
                 return new XElement(tagName,
-                    new XElement(DeltaMarkerIndexTag, marker),
-                    new XElement(DeltaDataSetIndexTag, dataSet),
+                    new XElement(DeltaMarkerIndexTag, markerIndex),
+                    new XElement(DeltaDataSetIndexTag, dataSetIndex),
                     new XElement(DeltaLimitLineIndexTag, 0)
                 );
             }
@@ -535,8 +535,8 @@ namespace SiteHawkPCTool.Data
                     return null;
 
                 return new XElement(tagName,
-                    new XElement(DeltaMarkerIndexTag, marker),
-                    new XElement(DeltaDataSetIndexTag, dataSet),
+                    new XElement(DeltaMarkerIndexTag, markerIndex),
+                    new XElement(DeltaDataSetIndexTag, dataSetIndex),
                     new XElement(DeltaOtherDataSetIndexTag, otherDataSetIndex)
                 );
             }

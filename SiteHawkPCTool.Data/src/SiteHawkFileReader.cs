@@ -111,10 +111,10 @@ namespace SiteHawkPCTool.Data
 					continue;
 				}
 
-				var fields2 = line.Split('\t');
+				var columns = line.Split('\t');
 				// Split never returns an empty array, so blank or whitespace-only lines are
 				// skipped by the second test.
-				if (fields2.Length == 0 || string.IsNullOrWhiteSpace(line))
+				if (columns.Length == 0 || string.IsNullOrWhiteSpace(line))
 				{
 					continue;
 				}
@@ -122,7 +122,7 @@ namespace SiteHawkPCTool.Data
 				double[] doubles;
 				try
 				{
-					doubles = (from str in fields2 select str.Trim() into str select double.Parse(str, CultureInfo.InvariantCulture)).ToArray();
+					doubles = (from str in columns select str.Trim() into str select double.Parse(str, CultureInfo.InvariantCulture)).ToArray();
 				}
 				catch (FormatException innerException)
 				{
