@@ -11,7 +11,7 @@ namespace SiteHawkPCTool.Reports.JSApi
             var list = new object[array.length];
 
             for (int i = 0; i < list.Length; i++)
-                list[i] = jsLayer.getArrayAt(array, (int)i);
+                list[i] = jsLayer.getArrayAt(array, i);
 
             return list;
         }
@@ -26,7 +26,7 @@ namespace SiteHawkPCTool.Reports.JSApi
             var jsArray = layer.createArray(array.Length);
 
             for (int i = 0; i < array.Length; i++)
-                layer.setArrayAt(jsArray, (int)i, array[i]);
+                layer.setArrayAt(jsArray, i, array[i]);
 
             return jsArray;
         }
