@@ -212,7 +212,7 @@ namespace SiteHawkPCTool
 			maxDistanceLabel.Text = string.Format(Resources.MaximumDistance, roundedMaximumDistance.ToString("F2"));
 		}
 
-		void UpdatedParsedValues()
+		void UpdateParsedValues()
 		{
 			double value;
 
@@ -290,25 +290,25 @@ namespace SiteHawkPCTool
 
 		void velocityOfPropagationTextBox_TextChanged(object sender, EventArgs e)
 		{
-			UpdatedParsedValues();
+			UpdateParsedValues();
 			UpdateOKStatus();
 		}
 
 		void startDistanceTextBox_TextChanged(object sender, EventArgs e)
 		{
-			UpdatedParsedValues();
+			UpdateParsedValues();
 			UpdateOKStatus();
 		}
 
 		void stopDistanceTextBox_TextChanged(object sender, EventArgs e)
 		{
-			UpdatedParsedValues();
+			UpdateParsedValues();
 			UpdateOKStatus();
 		}
 
 		void lossPerMeterTextBox_TextChanged(object sender, EventArgs e)
 		{
-			UpdatedParsedValues();
+			UpdateParsedValues();
 			UpdateOKStatus();
 		}
 
@@ -379,7 +379,7 @@ namespace SiteHawkPCTool
 			// Toggling sharing changes which traces bound the maximum distance, so it is
 			// recomputed before reparsing.
 			UpdateMaximumDistance();
-			UpdatedParsedValues();
+			UpdateParsedValues();
 			UpdateOKStatus();
 		}
 	}

@@ -27,18 +27,18 @@ namespace SiteHawkPCTool
                 using (StreamReader reader = File.OpenText(filename))
                 {
                     // The reader is given the file name without its extension.
-                    var file = SiteHawkFileReader.ReadS1P(Path.GetFileNameWithoutExtension(filename), reader);
+                    var data = SiteHawkFileReader.ReadS1P(Path.GetFileNameWithoutExtension(filename), reader);
                     saveFileName = null;
-                    return file;
+                    return data;
                 }
             }
             else if (extension == ".spd")
             {
                 using (StreamReader reader = File.OpenText(filename))
                 {
-                    var file = PCToolFileHandler.LoadFile(reader);
+                    var data = PCToolFileHandler.LoadFile(reader);
                     saveFileName = filename;
-                    return file;
+                    return data;
                 }
             }
             else
@@ -92,8 +92,7 @@ namespace SiteHawkPCTool
                 dialog.Filter = OpenFileFilter;
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
-                    var filename = dialog.FileName;
-                    return LoadDataFromFileErrorDialog(window, filename, out saveFileName);
+                    return LoadDataFromFileErrorDialog(window, dialog.FileName, out saveFileName);
                 }
                 else
                 {

@@ -330,17 +330,17 @@ namespace SiteHawkPCTool
 			}
 
 			GraphComponent.LimitLine limitLine = TraceData.LimitLines.First();
-			double sourceUnit = GraphData.YUnit.ConvertToSourceUnit(limitLine.Value);
+			double sourceValue = GraphData.YUnit.ConvertToSourceUnit(limitLine.Value);
 			if (modeData.LimitLine == null)
 			{
-				modeData.LimitLine = new LimitLineInfo(true, sourceUnit, GraphData.ColorApplicationToLimitLineInfoDirection(limitLine.ColorApplication));
+				modeData.LimitLine = new LimitLineInfo(true, sourceValue, GraphData.ColorApplicationToLimitLineInfoDirection(limitLine.ColorApplication));
 			}
 			else
 			{
-				modeData.LimitLine.YValue = sourceUnit;
+				modeData.LimitLine.YValue = sourceValue;
 			}
 
-			string newLimitText = GraphData.YUnit.ConvertFromSourceUnit(sourceUnit).ToString("F2");
+			string newLimitText = GraphData.YUnit.ConvertFromSourceUnit(sourceValue).ToString("F2");
 			// Only the two-decimal text is compared. A drag that leaves the rounded value
 			// unchanged does not rewrite the box.
 			if (newLimitText != limitLineTextBox.Text)
@@ -700,19 +700,19 @@ namespace SiteHawkPCTool
 			public object VisitMarkerListItemMarkerTracePair(GraphData.MarkerListItemMarkerTracePair item)
 			{
 				int markerIndex = parent.GraphData.ModeDataForDataFormat(parent.GraphData.CurrentData).Markers.IndexOf(item.Marker);
-				GraphComponent.Marker etoMarker = parent.TraceData.Markers[markerIndex];
+				GraphComponent.Marker graphMarker = parent.TraceData.Markers[markerIndex];
 
 				using (MarkerEditorDialog dialog = new MarkerEditorDialog())
 				{
 					dialog.Unit = parent.GraphData.XUnit.ShortName;
 					// The dialog works in the displayed X unit. The model is updated in source
 					// units below.
-					dialog.Value = etoMarker.Value;
+					dialog.Value = graphMarker.Value;
 					if (dialog.ShowDialog() == DialogResult.OK)
 					{
 						parent.MarkFileChanged();
-						etoMarker.Value = dialog.Value;
-						item.Marker.XValue = parent.GraphData.XUnit.ConvertToSourceUnit(etoMarker.Value);
+						graphMarker.Value = dialog.Value;
+						item.Marker.XValue = parent.GraphData.XUnit.ConvertToSourceUnit(graphMarker.Value);
 						parent.UpdateMarkerList();
 						parent.InvalidateGraph();
 					}
@@ -820,7 +820,7 @@ namespace SiteHawkPCTool
 			limitLine.Value = value;
 
 			// The typed value is in the displayed Y unit. The model stores it in source units.
-			double sourceUnit = GraphData.YUnit.ConvertToSourceUnit(value);
+			double sourceValue = GraphData.YUnit.ConvertToSourceUnit(value);
 
 			DataFormatModeData modeData = GraphData.ModeDataForDataFormat(GraphData.CurrentData);
 
@@ -828,11 +828,11 @@ namespace SiteHawkPCTool
 			{
 				// A file without a limit line gets an enabled one, with its direction taken from
 				// the graph.
-				modeData.LimitLine = new LimitLineInfo(true, sourceUnit, GraphData.ColorApplicationToLimitLineInfoDirection(limitLine.ColorApplication));
+				modeData.LimitLine = new LimitLineInfo(true, sourceValue, GraphData.ColorApplicationToLimitLineInfoDirection(limitLine.ColorApplication));
 			}
 			else
 			{
-				modeData.LimitLine.YValue = sourceUnit;
+				modeData.LimitLine.YValue = sourceValue;
 			}
 
 			InvalidateGraph();

@@ -30,7 +30,7 @@ namespace SiteHawkPCTool
         {
             // Builds one entry per data set, in the same order, each with the frequency span and
             // point count. The dialog edits these entries.
-            var plotDatas = this.GraphData.CurrentData.DataSets.Select(dataSet =>
+            var parametersWithRanges = this.GraphData.CurrentData.DataSets.Select(dataSet =>
                 new DTFParametersWithRanges(
                     dataSet.Metadata.DTFParameters,
                     dataSet.EndFrequency - dataSet.StartFrequency,
@@ -39,7 +39,7 @@ namespace SiteHawkPCTool
             using (var dialog = new DistanceParameterDialog())
             {
                 dialog.DistanceUnit = this.GraphData.XUnit;
-                dialog.DTFParameterList = plotDatas;
+                dialog.DTFParameterList = parametersWithRanges;
                 dialog.ShareParameters = this.GraphData.CurrentData.Metadata.ShareDTFParameters;
 
                 if (dialog.ShowDialog() == DialogResult.OK)
@@ -48,9 +48,9 @@ namespace SiteHawkPCTool
                     this.MarkFileChanged();
                     for (int traceIndex = 0; traceIndex < this.GraphData.CurrentData.DataSets.Count; traceIndex++)
                     {
-                        // Copies back by index, which relies on plotDatas matching DataSets in
+                        // Copies back by index, which relies on parametersWithRanges matching DataSets in
                         // order and count.
-                        this.GraphData.CurrentData.DataSets[traceIndex].Metadata.DTFParameters = plotDatas[traceIndex].DTFParameters;
+                        this.GraphData.CurrentData.DataSets[traceIndex].Metadata.DTFParameters = parametersWithRanges[traceIndex].DTFParameters;
                     }
 
                     this.GraphData.CurrentData.Metadata.ShareDTFParameters = dialog.ShareParameters;

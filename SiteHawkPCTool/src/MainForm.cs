@@ -139,8 +139,6 @@ namespace SiteHawkPCTool
 
         private bool SaveAsHandler()
         {
-            var data = currentData;
-
             using (var dialog = new SaveFileDialog())
             {
                 dialog.Filter = "Site Hawk PC Tool Data (*.spd)|*.spd";
@@ -155,7 +153,7 @@ namespace SiteHawkPCTool
                     {
                         using (var writer = File.CreateText(dialog.FileName))
                         {
-                            PCToolFileHandler.SaveFile(writer, data);
+                            PCToolFileHandler.SaveFile(writer, currentData);
                             // The path is stored only after the write succeeded, so a later Save
                             // goes to the new file.
                             saveFileName = dialog.FileName;
@@ -501,12 +499,12 @@ namespace SiteHawkPCTool
         /// </summary>
         private void traceList_MetadataUpdated()
         {
-            var metadata = currentData.DataSets.First();
+            var first = currentData.DataSets.First();
 
-            dateValueLabel.Text = metadata.Metadata.Date;
-            timeValueLabel.Text = metadata.Metadata.Time;
-            serialNumberValueLabel.Text = metadata.Metadata.SerialNumber;
-            deviceModelValueLabel.Text = metadata.Metadata.Model;
+            dateValueLabel.Text = first.Metadata.Date;
+            timeValueLabel.Text = first.Metadata.Time;
+            serialNumberValueLabel.Text = first.Metadata.SerialNumber;
+            deviceModelValueLabel.Text = first.Metadata.Model;
         }
 
         private void globalSettingsToolStripMenuItem_Click(object sender, EventArgs e)

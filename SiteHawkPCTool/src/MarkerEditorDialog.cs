@@ -43,7 +43,7 @@ namespace SiteHawkPCTool
 					{
 						this.ignoreTextChangedEvent = false;
 					}
-					ValidateAxisData();
+					ValidateValue();
 				}
 			}
 
@@ -63,14 +63,12 @@ namespace SiteHawkPCTool
 			
 			// A failed parse leaves value at zero and disables OK until the text parses.
 			valueParsed = double.TryParse(valueTextBox.Text, out value);
-			ValidateAxisData();
+			ValidateValue();
 		}
 
-		private void ValidateAxisData()
+		private void ValidateValue()
 		{
-			bool valueIsValid = valueParsed;
-
-			okButton.Enabled = valueIsValid;
+			okButton.Enabled = valueParsed;
 		}
 
 		private void okButton_Click(object sender, EventArgs e)

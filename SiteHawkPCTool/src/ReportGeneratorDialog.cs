@@ -21,17 +21,17 @@ namespace SiteHawkPCTool
         /// </summary>
         private sealed class ReportGraphFactory
         {
-            public ReportGraphFactory(string graphType, Func<string, DataFormat, ReportGraph> f)
+            public ReportGraphFactory(string graphType, Func<string, DataFormat, ReportGraph> createGraph)
             {
                 GraphType = graphType;
-                this.f = f;
+                this.createGraph = createGraph;
             }
 
             public string GraphType { get; }
 
             public ReportGraph Create(string fileName, DataFormat data)
             {
-                return f(fileName, data);
+                return createGraph(fileName, data);
             }
 
             public override string ToString()
@@ -39,7 +39,7 @@ namespace SiteHawkPCTool
                 return GraphType;
             }
 
-            private readonly Func<string, DataFormat, ReportGraph> f;
+            private readonly Func<string, DataFormat, ReportGraph> createGraph;
         }
 
         /// <summary>
@@ -92,12 +92,12 @@ namespace SiteHawkPCTool
             foreach (Tuple<string, DataFormat> data in loadedData)
             {
                 string name = data.Item1;
-                DataFormat traceData = data.Item2;
+                DataFormat dataFormat = data.Item2;
                 // Tag holds the ReportGraph, and previewButton_Click casts every Tag back to
                 // ReportGraph, so each item added here must carry one.
                 graphsListView.Items.Add(new ListViewItem
                 {
-                    Tag = factory.Create(name, traceData),
+                    Tag = factory.Create(name, dataFormat),
                     Text = name,
                     SubItems =
                     {

@@ -153,14 +153,14 @@ reportGenerator.JSLayer = {
             // generated is part of the saved copy.
             string html = reportWebBrowser.Document.GetElementsByTagName("html")[0].OuterHtml;
 
-            HtmlDocument overwriteDocument = new HtmlDocument();
-            overwriteDocument.LoadHtml(html);
+            HtmlDocument reportDocument = new HtmlDocument();
+            reportDocument.LoadHtml(html);
 
             // Removes the nodes marked data-report-exclude, including the bridge script added in
             // LoadHtml.
-            HtmlStripper.StripExcludedHtml(overwriteDocument);
+            HtmlStripper.StripExcludedHtml(reportDocument);
 
-            return overwriteDocument;
+            return reportDocument;
         }
 
         #endregion
@@ -329,8 +329,8 @@ reportGenerator.JSLayer = {
             public string createImage(object colors, int width, int height)
             {
                 // colors is a script object, read through JSLayer.
-                JSApiColors jsFormColors = JSApiColors.Create(api.JSLayer, colors);
-                using (Bitmap image = graph.CreateImage(jsFormColors, width, height))
+                JSApiColors jsColors = JSApiColors.Create(api.JSLayer, colors);
+                using (Bitmap image = graph.CreateImage(jsColors, width, height))
                 {
                     // Returns a data URI that the script can use directly as an image source.
                     return "data:image/png;base64," + BitmapToBase64PNG(image);

@@ -96,9 +96,9 @@ namespace SiteHawkPCTool
             {
                 // Every data set from each chosen file is appended, and DataUpdated fires once per
                 // file, not once per trace.
-                foreach (DataSetInfo traceData in data.Item2.DataSets)
+                foreach (DataSetInfo dataSet in data.Item2.DataSets)
                 {
-                    CurrentData.DataSets.Add(traceData);
+                    CurrentData.DataSets.Add(dataSet);
                 }
                 DataUpdated?.Invoke(CurrentData);
             }
@@ -113,7 +113,7 @@ namespace SiteHawkPCTool
             MarkFileChanged();
             // Descending order keeps the lower selected indices valid while higher ones are
             // removed.
-            foreach (int index in traceListView.SelectedIndices.Cast<int>().OrderByDescending(num => num))
+            foreach (int index in traceListView.SelectedIndices.Cast<int>().OrderByDescending(i => i))
             {
                 if (index < CurrentData.DataSets.Count && CurrentData.DataSets.Count > 1)
                 {
@@ -168,22 +168,22 @@ namespace SiteHawkPCTool
         {
             // Only the first selected trace is edited. Title and calibration state are not
             // offered.
-            DataSetInfo metadata = CurrentData.DataSets[traceListView.SelectedIndices[0]];
+            DataSetInfo dataSet = CurrentData.DataSets[traceListView.SelectedIndices[0]];
             using (TraceMetadataEditor editor = new TraceMetadataEditor())
             {
-                editor.Date = metadata.Metadata.Date;
-                editor.Time = metadata.Metadata.Time;
-                editor.SerialNumber = metadata.Metadata.SerialNumber;
-                editor.DeviceModel = metadata.Metadata.Model;
+                editor.Date = dataSet.Metadata.Date;
+                editor.Time = dataSet.Metadata.Time;
+                editor.SerialNumber = dataSet.Metadata.SerialNumber;
+                editor.DeviceModel = dataSet.Metadata.Model;
                 if (editor.ShowDialog() != DialogResult.OK)
                     return;
                 // The file is marked as changed only after OK, and before the new values are
                 // written.
                 MarkFileChanged();
-                metadata.Metadata.Date = editor.Date;
-                metadata.Metadata.Time = editor.Time;
-                metadata.Metadata.SerialNumber = editor.SerialNumber;
-                metadata.Metadata.Model = editor.DeviceModel;
+                dataSet.Metadata.Date = editor.Date;
+                dataSet.Metadata.Time = editor.Time;
+                dataSet.Metadata.SerialNumber = editor.SerialNumber;
+                dataSet.Metadata.Model = editor.DeviceModel;
                 RaiseMetadataUpdated();
                 traceListView.Refresh();
             }

@@ -31,14 +31,14 @@ namespace SiteHawkPCTool
 		{
 			var image = Snapshot(control);
 			int width, height;
-			if ((double)control.Width / (double)e.MarginBounds.Width > (double)control.Height / (double)e.MarginBounds.Height)
+			if ((double)control.Width / e.MarginBounds.Width > (double)control.Height / e.MarginBounds.Height)
 			{
 				width = e.MarginBounds.Width;
-				height = (int)(control.Height * ((double)e.MarginBounds.Width / (double)control.Width));
+				height = (int)(control.Height * ((double)e.MarginBounds.Width / control.Width));
 			}
 			else
 			{
-				width = (int)(control.Width * ((double)e.MarginBounds.Height / (double)control.Height));
+				width = (int)(control.Width * ((double)e.MarginBounds.Height / control.Height));
 				height = e.MarginBounds.Height;
 			}
 
